@@ -316,6 +316,7 @@ namespace NComputerVision.TestApp
             // 
             this.miKMean.Name = "miKMean";
             resources.ApplyResources(this.miKMean, "miKMean");
+            this.miKMean.Click += new System.EventHandler(this.KMean_MenuItem_Click);
             // 
             // miGaussian
             // 
@@ -1167,6 +1168,7 @@ namespace NComputerVision.TestApp
             // The form is passed this main form as its owner and is shown before the file is
             // loaded into it.
             PicForm form = new PicForm(this);
+            form.SelectionCompleted += new SelectionCompletedHandler(this.HandleSelectionComplete);
             form.Show();
             // LoadImage receives the path as given, from the open dialog or from a drop.
             form.LoadImage(file); 

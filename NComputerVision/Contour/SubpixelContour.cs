@@ -1,0 +1,6 @@
+namespace NComputerVision.Contour
+{
+    public class SubpixelContour
+    {
+    }
+}

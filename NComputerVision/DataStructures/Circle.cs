@@ -1,0 +1,6 @@
+namespace NComputerVision.DataStructures
+{
+    public class Circle
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace NComputerVision.Image
+{
+    public enum FilterType
+    {
+        Laplace,
+        Roberts
+    }
+}

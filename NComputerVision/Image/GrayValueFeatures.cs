@@ -1,0 +1,6 @@
+namespace NComputerVision.Image
+{
+    public class GrayValueFeatures
+    {
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Drawing;
+using NComputerVision.Common;
+
+namespace NComputerVision.Image
+{
+    public static class RgbProcessor
+    {
+        /// <summary>
+        /// Applies op to each colour channel of bmp and returns the result as a new bitmap.
+        /// </summary>
+        internal static Bitmap Apply(Bitmap bmp, Func<int[][], int[][]> op)
+        {
+            int[][][] channels = ImageConvert.ReadChannels(bmp);
+            for (int c = 0; c < 3; c++)
+            {
+                channels[c] = op(channels[c]);
+            }
+            return ImageConvert.Channels2Bitmap(channels);
+        }
+
+        public static Bitmap K_Mean(Bitmap bmp, int k)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static Bitmap Gaussian(Bitmap bmp, double sigma)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static Bitmap Median(Bitmap bmp, int size)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static Bitmap SharpenEdges(Bitmap bmp)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static Bitmap Dilation(Bitmap bmp)
+        {
+            throw new NotImplementedException();
+        }
+
+        public static Bitmap Erosion(Bitmap bmp)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
