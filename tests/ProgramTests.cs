@@ -29,5 +29,15 @@ namespace Tests
             Assert.True(Ui.Item(form, "miSave").Enabled);
             form.Close();
         }
+
+        [Fact]
+        public void AboutOpensAndOkCloses()
+        {
+            Mainform form = Ui.Start();
+            var dlg = Ui.Click<NComputerVision.TestApp.Dialogs.HelpDlg>(form, "aboutToolStripMenuItem", d => { });
+            Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            Assert.False(dlg.Visible);
+            form.Close();
+        }
     }
 }
