@@ -90,7 +90,8 @@ namespace Tests
 
         /// <summary>
         /// Clicks the item and answers the modal dialog of type T it opens: answer sets the
-        /// controls, then the dialog's AcceptButton is clicked (its CancelButton when ok is false).
+        /// controls, then the dialog's AcceptButton is clicked (its CancelButton when ok is false),
+        /// or the dialog is closed when it has no such button.
         /// </summary>
         public static T Click<T>(Mainform form, string name, Action<T> answer, bool ok = true) where T : Form
         {
@@ -105,7 +106,11 @@ namespace Tests
                         Application.Idle -= idle;
                         dialog = (T)f;
                         answer(dialog);
-                        ((Button)(ok ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
+                        IButtonControl button = ok ? dialog.AcceptButton : dialog.CancelButton;
+                        if (button != null)
+                            button.PerformClick();
+                        else
+                            dialog.Close();
                         return;
                     }
                 }
