@@ -313,6 +313,12 @@ namespace NComputerVision.TestApp
                         break;
                     }
                 case SelectType.EllipseSelect:
+                    {
+                        // The circle inscribed in the dragged frame.
+                        Rectangle rect = CreateRectanglePure(m_ptOriginal, m_ptCurrent);
+                        SelectionCompleted(this, new EllipseSelectionCompletedArgs(rect.X + rect.Width / 2, rect.Y + rect.Height / 2, Math.Min(rect.Width, rect.Height) / 2));
+                        break;
+                    }
                 case SelectType.FreeFormSelect:
                     {
                         SelectionCompleted(this, new FreeFormSelectionCompletedArgs(m_contour));

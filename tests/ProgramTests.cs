@@ -1,4 +1,9 @@
+using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using NComputerVision.TestApp;
 using Xunit;
@@ -38,6 +43,117 @@ namespace Tests
             Assert.Equal(DialogResult.OK, dlg.DialogResult);
             Assert.False(dlg.Visible);
             form.Close();
+        }
+
+        [Fact]
+        public void OpenCancelledOpensNothingAndSaveWritesTheImage()
+        {
+            Mainform form = Ui.Start();
+            Ui.Click<Form>(form, "miOpen", d => { }, false);
+            Assert.Null(form.ActiveMdiChild);
+            Bitmap bmp = Ui.Draw(32, 32, g => g.FillEllipse(Brushes.Yellow, 4, 4, 20, 20));
+            Ui.Click<Form>(form, "miOpen", d => FileName(d).Text = Ui.Save(bmp));
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            Ui.Click<Form>(form, "miSave", d => FileName(d).Text = file);
+            using (Bitmap saved = new Bitmap(file))
+            {
+                for (int x = 0; x < 32; x++)
+                    for (int y = 0; y < 32; y++)
+                        Assert.Equal(bmp.GetPixel(x, y), saved.GetPixel(x, y));
+            }
+            form.Close();
+        }
+
+        [Fact]
+        public void UndoRedoStepThroughHistory()
+        {
+            Mainform form = Ui.Open(Ui.Draw(32, 32, g => g.FillRectangle(Brushes.Blue, 0, 0, 16, 32)));
+            Bitmap colour = form.ActiveMdiChildImage;
+            Ui.Click(form, "miGrayScale");
+            Bitmap gray = form.ActiveMdiChildImage;
+            Ui.Click(form, "miUndo");
+            Assert.Same(colour, form.ActiveMdiChildImage);
+            Ui.Click(form, "miUndo");
+            Assert.Equal(0, Ui.Child(form).Index);
+            Ui.Click(form, "miRedo");
+            Assert.Same(gray, form.ActiveMdiChildImage);
+            Ui.Click(form, "miRedo");
+            Assert.Equal(1, Ui.Child(form).Index);
+            form.Close();
+        }
+
+        [Fact]
+        public void ToolboxAndSelectToolsReachTheMainWindow()
+        {
+            Mainform form = Ui.Open(Ui.Draw(64, 64, g => { }));
+            ToolStripButton rect = (ToolStripButton)Ui.Item(form, "btnRectangleSelect");
+            ToolStripButton circle = (ToolStripButton)Ui.Item(form, "btnCircleSelect");
+            ToolStripButton free = (ToolStripButton)Ui.Item(form, "btnFreeFormSelect");
+            Ui.Click(form, "toolboxToolStripMenuItem");
+            Assert.True(rect.Owner.Visible);
+            Drag(form);
+            Assert.Null(Selection(form));
+            rect.PerformClick();
+            Drag(form);
+            Assert.Equal(new Rectangle(10, 5, 30, 15), ((RectangleSelectionCompletedArgs)Selection(form)).Rectangle);
+            circle.PerformClick();
+            Assert.False(rect.Checked);
+            Drag(form);
+            EllipseSelectionCompletedArgs e = (EllipseSelectionCompletedArgs)Selection(form);
+            Assert.Equal(new[] { 25, 12, 7 }, new[] { e.CX, e.CY, e.Radius });
+            free.PerformClick();
+            Assert.False(circle.Checked);
+            Drag(form);
+            Assert.Equal(new[] { new Point(10, 5), new Point(25, 12), new Point(40, 20) }, ((FreeFormSelectionCompletedArgs)Selection(form)).contour);
+            free.PerformClick();
+            Assert.Equal(SelectType.None, form.SelectType);
+            Ui.Click(form, "toolboxToolStripMenuItem");
+            Assert.False(rect.Owner.Visible);
+            form.Close();
+        }
+
+        [Fact]
+        public void ExitClosesTheWindows()
+        {
+            Mainform form = Ui.Open(Ui.Draw(32, 32, g => { }));
+            PicForm child = Ui.Child(form);
+            EventHandler idle = null;
+            idle = delegate
+            {
+                Application.Idle -= idle;
+                Ui.Item(form, "exitToolStripMenuItem").PerformClick();
+            };
+            Application.Idle += idle;
+            SynchronizationContext context = SynchronizationContext.Current;
+            Application.Run(form);
+            SynchronizationContext.SetSynchronizationContext(context);
+            Assert.True(form.IsDisposed);
+            Assert.True(child.IsDisposed);
+        }
+
+        static void Drag(Mainform form)
+        {
+            Control picBox = Ui.Child(form).Controls[0];
+            Mouse(picBox, "OnMouseDown", 10, 5);
+            Mouse(picBox, "OnMouseMove", 25, 12);
+            Mouse(picBox, "OnMouseMove", 40, 20);
+            Mouse(picBox, "OnMouseUp", 40, 20);
+        }
+
+        static void Mouse(Control control, string name, int x, int y)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        static ISelectionCompletedArgs Selection(Mainform form)
+        {
+            return (ISelectionCompletedArgs)typeof(Mainform).GetField("m_args", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static ComboBox FileName(Form fileDialog)
+        {
+            return fileDialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
         }
     }
 }

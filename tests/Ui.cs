@@ -101,7 +101,7 @@ namespace Tests
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is T && f.Visible && dialog == null)
+                    if (f is T && f.Modal && dialog == null)
                     {
                         Application.Idle -= idle;
                         dialog = (T)f;
