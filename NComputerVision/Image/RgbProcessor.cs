@@ -21,22 +21,23 @@ namespace NComputerVision.Image
 
         public static Bitmap K_Mean(Bitmap bmp, int k)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.Mean(m, k));
         }
 
         public static Bitmap Gaussian(Bitmap bmp, double sigma)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.Blur(m, sigma));
         }
 
         public static Bitmap Median(Bitmap bmp, int size)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.Median(m, size));
         }
 
         public static Bitmap SharpenEdges(Bitmap bmp)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.Round(
+                GrayScaleProcessor.Convolve(m, new double[,] { { 0, -1, 0 }, { -1, 5, -1 }, { 0, -1, 0 } })));
         }
 
         public static Bitmap Dilation(Bitmap bmp)
