@@ -41,12 +41,12 @@ namespace NComputerVision.Image
 
         public static Bitmap Dilation(Bitmap bmp)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.MinMax(m, true));
         }
 
         public static Bitmap Erosion(Bitmap bmp)
         {
-            throw new NotImplementedException();
+            return Apply(bmp, m => GrayScaleProcessor.MinMax(m, false));
         }
     }
 }
