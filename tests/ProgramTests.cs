@@ -48,12 +48,14 @@ namespace Tests
         [Fact]
         public void OpenCancelledOpensNothingAndSaveWritesTheImage()
         {
+            // The file dialogs list the current folder on a worker thread: keep it empty and small.
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName);
             Mainform form = Ui.Start();
-            Ui.Click<Form>(form, "miOpen", d => { }, false);
+            Ui.Click<Form>(form, "miOpen", d => FileName(d), false);
             Assert.Null(form.ActiveMdiChild);
             Bitmap bmp = Ui.Draw(32, 32, g => g.FillEllipse(Brushes.Yellow, 4, 4, 20, 20));
             Ui.Click<Form>(form, "miOpen", d => FileName(d).Text = Ui.Save(bmp));
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            string file = Path.GetFullPath("saved.png");
             Ui.Click<Form>(form, "miSave", d => FileName(d).Text = file);
             using (Bitmap saved = new Bitmap(file))
             {
@@ -153,6 +155,11 @@ namespace Tests
 
         static ComboBox FileName(Form fileDialog)
         {
+            for (int i = 0; i < 30; i++)
+            {
+                Thread.Sleep(10);
+                Application.DoEvents();
+            }
             return fileDialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
         }
     }
