@@ -1,23 +1,130 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using NComputerVision.Common;
 using NComputerVision.DataStructures;
+using NComputerVision.Image;
 
 namespace NComputerVision.Contour
 {
+    /// <summary>
+    /// Finds lines through the edge points (gray value 128 or more) of a binary edge image with a
+    /// rho-theta accumulator, theta in 1 degree steps, rho in 1 pixel steps.
+    /// </summary>
     public class Hough_FitLine
     {
-        public Hough_FitLine(int[][] data)
+        internal const int MinVotes = 10;
+        private readonly int m_width, m_height, m_offset;
+        private readonly List<Point> m_points;
+        private readonly double[,] m_mask;
+        private readonly int[][] m_acc;
+
+        public Hough_FitLine(int[][] data) : this(data, EdgePoints(data), new double[,] { { 1 } })
         {
+        }
+
+        /// <summary>
+        /// mask sums the votes of neighbouring cells before the peak search.
+        /// </summary>
+        protected Hough_FitLine(int[][] data, List<Point> points, double[,] mask)
+        {
+            m_width = data.Length;
+            m_height = data[0].Length;
+            m_offset = (int)Math.Ceiling(Math.Sqrt(m_width * m_width + m_height * m_height));
+            m_points = points;
+            m_mask = mask;
+            m_acc = ImageConvert.NewMat(180, 2 * m_offset + 1);
         }
 
         public void AccumulateLines()
         {
-            throw new NotImplementedException();
+            foreach (Point p in m_points)
+            {
+                foreach (int t in Thetas(p))
+                {
+                    double a = t * Math.PI / 180;
+                    m_acc[t][(int)Math.Round(p.X * Math.Cos(a) + p.Y * Math.Sin(a)) + m_offset]++;
+                }
+            }
         }
 
+        /// <summary>
+        /// The peaks with at least half the votes of the highest, each as the segment over the
+        /// Support points within a pixel of its line.
+        /// </summary>
         public List<LineSegment> FindLines()
         {
-            throw new NotImplementedException();
+            List<LineSegment> lines = new List<LineSegment>();
+            foreach (Point peak in Peaks(m_acc, m_mask, 0.5, int.MaxValue, Near))
+            {
+                double a = peak.X * Math.PI / 180, rho = peak.Y - m_offset, cos = Math.Cos(a), sin = Math.Sin(a);
+                double[] u = Support(m_points).Where(p => Math.Abs(p.X * cos + p.Y * sin - rho) <= 1)
+                    .Select(p => p.Y * cos - p.X * sin).ToArray();
+                Func<double, PointF> at = v => new PointF((float)(rho * cos - v * sin), (float)(rho * sin + v * cos));
+                lines.Add(new LineSegment(at(u.Min()), at(u.Max())));
+            }
+            return lines;
+        }
+
+        protected virtual IEnumerable<int> Thetas(Point p)
+        {
+            return Enumerable.Range(0, 180);
+        }
+
+        /// <summary>Every pixel, so that a line spans the image.</summary>
+        protected virtual IEnumerable<Point> Support(List<Point> points)
+        {
+            return Enumerable.Range(0, m_width * m_height).Select(i => new Point(i % m_width, i / m_width));
+        }
+
+        private bool Near(Point p, Point q)
+        {
+            int dt = Math.Abs(p.X - q.X), rho = q.Y - m_offset;
+            if (dt > 90)
+            {
+                dt = 180 - dt;
+                rho = -rho;
+            }
+            return dt <= 3 && Math.Abs(p.Y - m_offset - rho) <= 3;
+        }
+
+        internal static List<Point> EdgePoints(int[][] data)
+        {
+            return Cells(data, p => data[p.X][p.Y] >= 128);
+        }
+
+        /// <summary>The points of Sobel gradient magnitude 256 or more.</summary>
+        internal static List<Point> GradientPoints(int[][] data, out double[][] gx, out double[][] gy)
+        {
+            GrayScaleProcessor.SobelGradient(data, out gx, out gy);
+            double[][] x = gx, y = gy;
+            return Cells(data, p => x[p.X][p.Y] * x[p.X][p.Y] + y[p.X][p.Y] * y[p.X][p.Y] >= 256 * 256);
+        }
+
+        /// <summary>
+        /// Up to count local maxima of the votes summed over mask, strongest first, with at least
+        /// MinVotes and fraction of the highest: a cell is left out when one before it is near.
+        /// </summary>
+        internal static List<Point> Peaks(int[][] votes, double[,] mask, double fraction, int count, Func<Point, Point, bool> near)
+        {
+            double[][] acc = GrayScaleProcessor.Convolve(votes, mask);
+            double min = Math.Max(MinVotes, fraction * acc.Max(col => col.Max()));
+            List<Point> cells = Cells(acc, p => acc[p.X][p.Y] >= min).OrderByDescending(p => acc[p.X][p.Y]).ToList();
+            List<Point> peaks = new List<Point>();
+            for (int i = 0; i < cells.Count && peaks.Count < count; i++)
+            {
+                if (!cells.Take(i).Any(q => near(cells[i], q)))
+                {
+                    peaks.Add(cells[i]);
+                }
+            }
+            return peaks;
+        }
+
+        private static List<Point> Cells<T>(T[][] m, Func<Point, bool> keep)
+        {
+            return Enumerable.Range(0, m.Length).SelectMany(x => Enumerable.Range(0, m[0].Length).Select(y => new Point(x, y))).Where(keep).ToList();
         }
     }
 }
