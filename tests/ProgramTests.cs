@@ -27,9 +27,13 @@ namespace Tests
         [Fact]
         public void OpenScalesAndEnablesTransform()
         {
-            Mainform form = Ui.Open(Ui.Draw(40, 30, g => g.FillRectangle(Brushes.Red, 5, 5, 10, 10)));
+            // 800 / 1700 rounds down to the power of two 1/4; a small image keeps its size.
+            Mainform form = Ui.Open(Ui.Draw(1700, 100, g => g.FillRectangle(Brushes.Red, 0, 0, 800, 100)));
+            Assert.Equal(new Size(425, 25), form.ActiveMdiChildImage.Size);
+            Assert.Equal(Color.FromArgb(255, 0, 0), form.ActiveMdiChildImage.GetPixel(100, 12));
+            Ui.Drop(form, Ui.Save(Ui.Draw(40, 30, g => { })));
             Assert.Equal(new Size(40, 30), form.ActiveMdiChildImage.Size);
-            Assert.Equal(Color.FromArgb(255, 0, 0), form.ActiveMdiChildImage.GetPixel(8, 8));
+            Assert.Equal(2, form.MdiChildren.Length);
             Assert.True(Ui.Item(form, "miTransform").Enabled);
             Assert.True(Ui.Item(form, "miSave").Enabled);
             form.Close();
