@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using NComputerVision.Common;
 using NComputerVision.DataStructures;
 
@@ -35,24 +36,27 @@ namespace NComputerVision.Contour
         /// </summary>
         public void AccumulateCircles()
         {
-            int w = m_votes.Length, h = m_votes[0].Length;
-            for (int r = MinRadius; r <= Math.Min(w, h) / 2; r++)
+            int w = m_votes.Length, h = m_votes[0].Length, max = Math.Min(w, h) / 2, s = h + 2 * max;
+            // a margin of max around the image takes the votes that miss it
+            int[] at = m_points.Select(p => (p.X + max) * s + p.Y + max).ToArray();
+            Parallel.For(MinRadius, max + 1, r =>
             {
-                int[][] acc = ImageConvert.NewMat(w, h);
+                int[] acc = new int[(w + 2 * max) * s];
                 double step = Math.PI / (4 * r);
-                foreach (Point d in Enumerable.Range(0, 8 * r).Select(k => new Point((int)Math.Round(r * Math.Cos(k * step)), (int)Math.Round(r * Math.Sin(k * step)))).Distinct())
+                Vote(acc, at, Enumerable.Range(0, 8 * r).Select(k => (int)Math.Round(r * Math.Cos(k * step)) * s + (int)Math.Round(r * Math.Sin(k * step))).Distinct().ToArray());
+                lock (m_votes)
                 {
-                    foreach (Point p in m_points)
+                    for (int i = 0; i < w * h; i++)
                     {
-                        int x = p.X + d.X, y = p.Y + d.Y;
-                        if (x >= 0 && y >= 0 && x < w && y < h && ++acc[x][y] > m_votes[x][y])
+                        int x = i / h, y = i % h, v = acc[(x + max) * s + y + max];
+                        if (v > m_votes[x][y] || v == m_votes[x][y] && r < m_radius[x][y])
                         {
-                            m_votes[x][y] = acc[x][y];
+                            m_votes[x][y] = v;
                             m_radius[x][y] = r;
                         }
                     }
                 }
-            }
+            });
         }
 
         /// <summary>
@@ -63,9 +67,20 @@ namespace NComputerVision.Contour
             return Hough_FitLine.Peaks(m_votes, Box, 0, DetectionNumber, Near).Select(c => new Circle(c, m_radius[c.X][c.Y])).ToList();
         }
 
-        internal static bool Near(Point p, Point q)
+        /// <summary>Votes at each point plus each offset, two offsets per pass.</summary>
+        private static void Vote(int[] acc, int[] at, int[] d)
         {
-            return Math.Abs(p.X - q.X) <= MinRadius && Math.Abs(p.Y - q.Y) <= MinRadius;
+            for (int i = 0; i < d.Length; i += 2)
+            {
+                int o = d[i], q = d[Math.Min(i + 1, d.Length - 1)], n = i + 1 < d.Length ? 1 : 0;
+                foreach (int a in at)
+                {
+                    acc[a + o]++;
+                    acc[a + q] += n;
+                }
+            }
         }
+
+        internal static readonly Func<Point, IEnumerable<Point>> Near = p => Hough_FitLine.Window(p, MinRadius);
     }
 }

@@ -16,7 +16,7 @@ namespace NComputerVision.Contour
     {
         internal const int MinVotes = 10;
         private readonly int m_width, m_height, m_offset;
-        private readonly List<Point> m_points;
+        protected readonly List<Point> m_points;
         private readonly double[,] m_mask;
         private readonly int[][] m_acc;
 
@@ -39,12 +39,12 @@ namespace NComputerVision.Contour
 
         public void AccumulateLines()
         {
+            double[] a = Enumerable.Range(0, 180).Select(t => t * Math.PI / 180).ToArray(), cos = a.Select(Math.Cos).ToArray(), sin = a.Select(Math.Sin).ToArray();
             foreach (Point p in m_points)
             {
                 foreach (int t in Thetas(p))
                 {
-                    double a = t * Math.PI / 180;
-                    m_acc[t][(int)Math.Round(p.X * Math.Cos(a) + p.Y * Math.Sin(a)) + m_offset]++;
+                    m_acc[t][(int)Math.Round(p.X * cos[t] + p.Y * sin[t]) + m_offset]++;
                 }
             }
         }
@@ -59,7 +59,7 @@ namespace NComputerVision.Contour
             foreach (Point peak in Peaks(m_acc, m_mask, 0.5, int.MaxValue, Near))
             {
                 double a = peak.X * Math.PI / 180, rho = peak.Y - m_offset, cos = Math.Cos(a), sin = Math.Sin(a);
-                double[] u = Support(m_points).Where(p => Math.Abs(p.X * cos + p.Y * sin - rho) <= 1)
+                double[] u = Support(cos, sin, rho).Where(p => Math.Abs(p.X * cos + p.Y * sin - rho) <= 1)
                     .Select(p => p.Y * cos - p.X * sin).ToArray();
                 Func<double, PointF> at = v => new PointF((float)(rho * cos - v * sin), (float)(rho * sin + v * cos));
                 lines.Add(new LineSegment(at(u.Min()), at(u.Max())));
@@ -72,21 +72,24 @@ namespace NComputerVision.Contour
             return Enumerable.Range(0, 180);
         }
 
-        /// <summary>Every pixel, so that a line spans the image.</summary>
-        protected virtual IEnumerable<Point> Support(List<Point> points)
+        /// <summary>The pixels near the line, so that a line spans the image.</summary>
+        protected virtual IEnumerable<Point> Support(double cos, double sin, double rho)
         {
-            return Enumerable.Range(0, m_width * m_height).Select(i => new Point(i % m_width, i / m_width));
+            bool steep = Math.Abs(sin) >= Math.Abs(cos);
+            for (int i = 0; i < (steep ? m_width : m_height); i++)
+            {
+                int j = (int)Math.Round(steep ? (rho - i * cos) / sin : (rho - i * sin) / cos);
+                for (int k = Math.Max(j - 2, 0); k <= j + 2 && k < (steep ? m_height : m_width); k++)
+                {
+                    yield return steep ? new Point(i, k) : new Point(k, i);
+                }
+            }
         }
 
-        private bool Near(Point p, Point q)
+        /// <summary>Within 3 degrees and 3 pixels; past 0 or 180 degrees rho changes sign.</summary>
+        private IEnumerable<Point> Near(Point p)
         {
-            int dt = Math.Abs(p.X - q.X), rho = q.Y - m_offset;
-            if (dt > 90)
-            {
-                dt = 180 - dt;
-                rho = -rho;
-            }
-            return dt <= 3 && Math.Abs(p.Y - m_offset - rho) <= 3;
+            return Window(p, 3).Select(q => q.X < 0 || q.X >= 180 ? new Point((q.X + 180) % 180, 2 * m_offset - q.Y) : q);
         }
 
         internal static List<Point> EdgePoints(int[][] data)
@@ -106,20 +109,28 @@ namespace NComputerVision.Contour
         /// Up to count local maxima of the votes summed over mask, strongest first, with at least
         /// MinVotes and fraction of the highest: a cell is left out when one before it is near.
         /// </summary>
-        internal static List<Point> Peaks(int[][] votes, double[,] mask, double fraction, int count, Func<Point, Point, bool> near)
+        internal static List<Point> Peaks(int[][] votes, double[,] mask, double fraction, int count, Func<Point, IEnumerable<Point>> near)
         {
             double[][] acc = GrayScaleProcessor.Convolve(votes, mask);
             double min = Math.Max(MinVotes, fraction * acc.Max(col => col.Max()));
             List<Point> cells = Cells(acc, p => acc[p.X][p.Y] >= min).OrderByDescending(p => acc[p.X][p.Y]).ToList();
+            HashSet<Point> before = new HashSet<Point>();
             List<Point> peaks = new List<Point>();
             for (int i = 0; i < cells.Count && peaks.Count < count; i++)
             {
-                if (!cells.Take(i).Any(q => near(cells[i], q)))
+                if (!near(cells[i]).Any(before.Contains))
                 {
                     peaks.Add(cells[i]);
                 }
+                before.Add(cells[i]);
             }
             return peaks;
+        }
+
+        internal static IEnumerable<Point> Window(Point p, int reach)
+        {
+            int n = 2 * reach + 1;
+            return Enumerable.Range(0, n * n).Select(i => new Point(p.X + i % n - reach, p.Y + i / n - reach));
         }
 
         private static List<Point> Cells<T>(T[][] m, Func<Point, bool> keep)

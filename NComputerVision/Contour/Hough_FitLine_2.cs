@@ -29,9 +29,9 @@ namespace NComputerVision.Contour
             return Enumerable.Range(t + 355, 11).Select(a => a % 180);
         }
 
-        protected override IEnumerable<Point> Support(List<Point> points)
+        protected override IEnumerable<Point> Support(double cos, double sin, double rho)
         {
-            return points;
+            return m_points;
         }
     }
 }
