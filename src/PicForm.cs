@@ -68,6 +68,9 @@ namespace NComputerVision.TestApp
                 // bitmap, and a null value throws at value.Size.
                 picBox.Image = value;
                 this.ClientSize = value.Size;
+                // Under Mono a 24 bpp bitmap drawn unscaled in the picture box stays blank, so the
+                // box always shows the 32 bpp copy that PicForm_Resize makes, at any size.
+                PicForm_Resize(this, EventArgs.Empty);
                 m_bmp = value;
             }
         }
@@ -166,7 +169,7 @@ namespace NComputerVision.TestApp
                 Bitmap bmp1 = (Bitmap)picBox.Image;
                 // This rescales whatever picBox shows now, not m_bmp, so each resize resamples the
                 // previous copy.
-                Bitmap bmp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                Bitmap bmp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                 Graphics g = Graphics.FromImage(bmp);
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 g.DrawImage(bmp1, new Rectangle(0, 0, width, height), new Rectangle(0, 0, bmp1.Width, bmp1.Height), GraphicsUnit.Pixel);

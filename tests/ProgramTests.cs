@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -30,7 +31,9 @@ namespace Tests
             // 800 / 1700 rounds down to the power of two 1/4; a small image keeps its size.
             Mainform form = Ui.Open(Ui.Draw(1700, 100, g => g.FillRectangle(Brushes.Red, 0, 0, 800, 100)));
             Assert.Equal(new Size(425, 25), form.ActiveMdiChildImage.Size);
-            Assert.Equal(new Size(425, 25), Ui.Child(form).Controls[0].Size);
+            PictureBox picBox = (PictureBox)Ui.Child(form).Controls[0];
+            Assert.Equal(new Size(425, 25), picBox.Size);
+            Assert.Equal(PixelFormat.Format32bppRgb, picBox.Image.PixelFormat);
             Assert.Equal(Color.FromArgb(255, 0, 0), form.ActiveMdiChildImage.GetPixel(100, 12));
             Ui.Drop(form, Ui.Save(Ui.Draw(40, 30, g => { })));
             Assert.Equal(new Size(40, 30), form.ActiveMdiChildImage.Size);
