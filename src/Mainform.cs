@@ -1169,6 +1169,8 @@ namespace NComputerVision.TestApp
             // loaded into it.
             PicForm form = new PicForm(this);
             form.SelectionCompleted += new SelectionCompletedHandler(this.HandleSelectionComplete);
+            // Mono raises no MdiChildActivate when the last child closes.
+            form.Disposed += delegate { if (!this.Disposing) Mainform_MdiChildActivate(this, EventArgs.Empty); };
             form.Show();
             // LoadImage receives the path as given, from the open dialog or from a drop.
             form.LoadImage(file); 

@@ -236,6 +236,8 @@ namespace NComputerVision.TestApp
                     {
                         m_ptOriginal.X = e.X;
                         m_ptOriginal.Y = e.Y;
+                        // A click with no move ends where it began.
+                        m_ptCurrent = m_ptOriginal;
                         // Marks that no frame has been drawn yet, so the first move only draws and
                         // does not erase.
                         m_ptLast.X = m_ptLast.Y = -1;

@@ -94,6 +94,7 @@ namespace Tests
             Assert.True(white(RgbAffineTransformation.Rotate(Mark(30, 20), -90, false), 20, 30));
             Assert.True(white(RgbAffineTransformation.Skew(Mark(30, 40), 45, true), 10, 40));
             Assert.Equal(0, Ui.Gray(RgbAffineTransformation.Translate(Mark(10, 10), 0, 31))[0][10]);
+            Assert.Equal(255, Ui.Gray(RgbAffineTransformation.Scale(Ui.Draw(101, 7, g => g.Clear(Color.White)), 0.5, 1.5))[151][3]);
         }
 
         [Fact]

@@ -34,7 +34,15 @@ namespace Tests
         [Fact]
         public void ContourLiesOnSquareEdges()
         {
-            List<Point> red = Run(Ui.Draw(48, 48, g => g.FillRectangle(Brushes.White, 12, 12, 24, 24)), f => Ui.Click(f, "contourToolStripMenuItem"));
+            // A few gray levels of noise on every pixel.
+            Bitmap bmp = Ui.Draw(48, 48, g => g.FillRectangle(Brushes.White, 12, 12, 24, 24));
+            Random r = new Random(1);
+            for (int i = 0, v; i < 48 * 48; i++)
+            {
+                v = Math.Abs(bmp.GetPixel(i % 48, i / 48).R - r.Next(8));
+                bmp.SetPixel(i % 48, i / 48, Color.FromArgb(v, v, v));
+            }
+            List<Point> red = Run(bmp, f => Ui.Click(f, "contourToolStripMenuItem"));
             Assert.True(red.Count > 60);
             Assert.All(red, p => Assert.InRange(Math.Max(Math.Abs(p.X - 23.5), Math.Abs(p.Y - 23.5)), 9.5, 12.5));
         }
@@ -76,6 +84,12 @@ namespace Tests
                     Assert.InRange(Math.Abs((angle + 360) % 180 - new[] { 0, 45 }[i]), 0, 2);
                     Assert.InRange(Math.Abs(Math.Abs(offset) - new[] { 30, 7.07 }[i]), 0, 1.5);
                 }
+            }
+            data = Ui.Gray(Ui.Draw(100, 100, g => g.DrawRectangle(Pens.White, 30, 30, 40, 40)));
+            foreach (Hough_FitLine fit in new[] { new Hough_FitLine(data), new Hough_FitLine_2(data) })
+            {
+                fit.AccumulateLines();
+                Assert.Equal(4, fit.FindLines().Count(l => l.Start.X == l.End.X || l.Start.Y == l.End.Y));
             }
         }
 

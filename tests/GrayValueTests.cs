@@ -80,8 +80,8 @@ namespace Tests
             Mainform form = Ui.Open(Img(0, 255, 0, 0, 20, 30));
             Ui.Click<HistDlg>(form, "miHistogram", d =>
             {
-                Assert.Equal(0.5, Hist(d, "histCtrlHist")[0]);
-                Assert.Equal(0.5, Hist(d, "histCtrlHist")[255]);
+                Assert.Equal(1, Hist(d, "histCtrlHist")[0]);
+                Assert.Equal(1, Hist(d, "histCtrlHist")[255]);
                 Assert.Equal(0.5, Hist(d, "histCtrlCumulative")[254]);
                 Assert.Equal(1, Hist(d, "histCtrlCumulative")[255]);
                 string f = 127.5.ToString("F2");
@@ -90,6 +90,14 @@ namespace Tests
             });
             Assert.Single(Ui.Child(form).History);
             form.Close();
+        }
+
+        static double Bar(Form dlg, string name)
+        {
+            Control c = dlg.Controls.Find(name, true)[0];
+            Bitmap b = new Bitmap(c.Width, c.Height);
+            c.DrawToBitmap(b, new Rectangle(Point.Empty, c.Size));
+            return Math.Round(Enumerable.Range(0, c.Height).Count(y => b.GetPixel(2, y).ToArgb() == Color.Black.ToArgb()) / (double)c.ClientSize.Height, 2);
         }
 
         static void Slide(Form dlg, string name, int value)
@@ -107,6 +115,7 @@ namespace Tests
             {
                 Assert.Equal(127.5 / 256, Hist(d, "histCtrlX")[0], 9);
                 Assert.Equal(63.75 / 256, Hist(d, "histCtrlY")[0], 9);
+                Assert.Equal(new[] { 0.5, 0.25 }, new[] { Bar(d, "histCtrlX"), Bar(d, "histCtrlY") });
                 Ui.Set(d, "cbXaxisPerScanLine", true);
                 Ui.Set(d, "cbYaxisPerScanLine", true);
                 Assert.Equal(255 / 256.0, Hist(d, "histCtrlX")[0]);

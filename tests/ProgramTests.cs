@@ -40,6 +40,10 @@ namespace Tests
             Assert.Equal(2, form.MdiChildren.Length);
             Assert.True(Ui.Item(form, "miTransform").Enabled);
             Assert.True(Ui.Item(form, "miSave").Enabled);
+            Ui.Child(form).Close();
+            Assert.True(Ui.Item(form, "miTransform").Enabled);
+            Ui.Child(form).Close();
+            Assert.False(Ui.Item(form, "miTransform").Enabled || Ui.Item(form, "miSave").Enabled);
             form.Close();
         }
 
@@ -106,6 +110,9 @@ namespace Tests
             rect.PerformClick();
             Drag(form);
             Assert.Equal(new Rectangle(10, 5, 30, 15), ((RectangleSelectionCompletedArgs)Selection(form)).Rectangle);
+            Mouse(Ui.Child(form).Controls[0], "OnMouseDown", 50, 30);
+            Mouse(Ui.Child(form).Controls[0], "OnMouseUp", 50, 30);
+            Assert.Equal(new Rectangle(50, 30, 0, 0), ((RectangleSelectionCompletedArgs)Selection(form)).Rectangle);
             circle.PerformClick();
             Assert.False(rect.Checked);
             Drag(form);

@@ -112,8 +112,10 @@ namespace NComputerVision.Contour
         internal static List<Point> Peaks(int[][] votes, double[,] mask, double fraction, int count, Func<Point, IEnumerable<Point>> near)
         {
             double[][] acc = GrayScaleProcessor.Convolve(votes, mask);
+            // Of equal cells, the one whose votes and its neighbours' lie in fewest cells comes first: the most squared votes around it.
+            double[][] sharp = GrayScaleProcessor.Convolve(votes.Select(col => col.Select(v => v * v).ToArray()).ToArray(), Hough_FitCircle.Box);
             double min = Math.Max(MinVotes, fraction * acc.Max(col => col.Max()));
-            List<Point> cells = Cells(acc, p => acc[p.X][p.Y] >= min).OrderByDescending(p => acc[p.X][p.Y]).ToList();
+            List<Point> cells = Cells(acc, p => acc[p.X][p.Y] >= min).OrderByDescending(p => acc[p.X][p.Y]).ThenByDescending(p => sharp[p.X][p.Y]).ToList();
             HashSet<Point> before = new HashSet<Point>();
             List<Point> peaks = new List<Point>();
             for (int i = 0; i < cells.Count && peaks.Count < count; i++)

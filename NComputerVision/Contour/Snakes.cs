@@ -11,6 +11,8 @@ namespace NComputerVision.Contour
     public class Snakes
     {
         private const int MaxRounds = 500;
+        /// <summary>The least range of the edge term, the Sobel response of a 32 gray level step, so that noise counts little.</summary>
+        private const double MinEdgeRange = 128;
         private readonly double[][] m_edge;
         private Point[] m_points;
 
@@ -65,7 +67,7 @@ namespace NComputerVision.Contour
                         .Where(c => c.X >= 0 && c.Y >= 0 && c.X < m_edge.Length && c.Y < m_edge[0].Length).ToArray();
                     double[] cont = Scale(cand, c => Square(c.X - prev.X, c.Y - prev.Y));
                     double[] curv = Scale(cand, c => Square(prev.X - 2 * c.X + next.X, prev.Y - 2 * c.Y + next.Y));
-                    double[] edge = Scale(cand, c => m_edge[c.X][c.Y]);
+                    double[] edge = Scale(cand, c => m_edge[c.X][c.Y], MinEdgeRange);
                     int best = Enumerable.Range(0, cand.Length).OrderBy(k => Alpha * cont[k] + Beta * curv[k] - edge[k]).First();
                     if (best > 0)
                     {
@@ -82,12 +84,12 @@ namespace NComputerVision.Contour
         }
 
         /// <summary>
-        /// f over the candidates, scaled from its minimum to its maximum onto 0..1.
+        /// f over the candidates, scaled from its minimum onto 0..1 over its range, or minRange where that is larger.
         /// </summary>
-        private static double[] Scale(Point[] cand, Func<Point, double> f)
+        private static double[] Scale(Point[] cand, Func<Point, double> f, double minRange = 0)
         {
             double[] v = cand.Select(f).ToArray();
-            double min = v.Min(), range = v.Max() - min;
+            double min = v.Min(), range = Math.Max(v.Max() - min, minRange);
             return v.Select(x => range > 0 ? (x - min) / range : 0).ToArray();
         }
     }

@@ -48,7 +48,8 @@ namespace NComputerVision.Image
         }
 
         // source maps a target pixel to its source position; nearest neighbour rounds that
-        // position, so the bilinear weights become 0 and 1.
+        // position, halves down so that a scale's last pixel stays inside, and the bilinear
+        // weights become 0 and 1.
         private static Bitmap Map(Bitmap bmp, int width, int height, Func<double, double, (double, double)> source, bool bilinear)
         {
             int[][][] src = ImageConvert.ReadChannels(bmp);
@@ -60,8 +61,8 @@ namespace NComputerVision.Image
                     (double sx, double sy) = source(x, y);
                     if (!bilinear)
                     {
-                        sx = Math.Floor(sx + 0.5);
-                        sy = Math.Floor(sy + 0.5);
+                        sx = Math.Ceiling(sx - 0.5);
+                        sy = Math.Ceiling(sy - 0.5);
                     }
                     int x0 = (int)Math.Floor(sx), y0 = (int)Math.Floor(sy);
                     double fx = sx - x0, fy = sy - y0;

@@ -1,12 +1,11 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace NComputerVision.TestApp.Dialogs
 {
     /// <summary>
-    /// Draws one bar per value, the largest value filling the height.
+    /// Draws one bar per value v, v times the height high, so that 1 fills it.
     /// </summary>
     public class HistCtrl : UserControl
     {
@@ -30,14 +29,13 @@ namespace NComputerVision.TestApp.Dialogs
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            double max = m_histogram == null || m_histogram.Length == 0 ? 0 : m_histogram.Max();
-            if (max <= 0)
+            if (m_histogram == null || m_histogram.Length == 0)
                 return;
             float w = (float)ClientSize.Width / m_histogram.Length;
             int h = ClientSize.Height;
             for (int i = 0; i < m_histogram.Length; i++)
             {
-                float bar = (float)(h * m_histogram[i] / max);
+                float bar = (float)(h * m_histogram[i]);
                 e.Graphics.FillRectangle(Brushes.Black, i * w, h - bar, Math.Max(w, 1), bar);
             }
         }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using NComputerVision.Image;
 
@@ -137,7 +138,7 @@ namespace NComputerVision.TestApp.Dialogs
 
         public double[] Histogram
         {
-            set { histCtrlHist.Histogram = value; }
+            set { histCtrlHist.Histogram = value.Select(v => v / value.Max()).ToArray(); }
         }
 
         public double[] CumulativeHistogram
