@@ -138,7 +138,11 @@ namespace NComputerVision.TestApp.Dialogs
 
         public double[] Histogram
         {
-            set { histCtrlHist.Histogram = value.Select(v => v / value.Max()).ToArray(); }
+            set
+            {
+                double max = value.Max();
+                histCtrlHist.Histogram = value.Select(v => v / max).ToArray();
+            }
         }
 
         public double[] CumulativeHistogram
