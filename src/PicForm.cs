@@ -63,15 +63,15 @@ namespace NComputerVision.TestApp
             get { return m_bmp; }
             set
             {
-                // picBox.Image must be set before ClientSize, because resizing raises Resize,
-                // which redraws picBox.Image at the new client size. m_bmp keeps the unscaled
+                // m_bmp and picBox.Image must be set before ClientSize, because resizing raises
+                // Resize, which redraws m_bmp at the new client size. m_bmp keeps the unscaled
                 // bitmap, and a null value throws at value.Size.
+                m_bmp = value;
                 picBox.Image = value;
                 this.ClientSize = value.Size;
                 // Under Mono a 24 bpp bitmap drawn unscaled in the picture box stays blank, so the
                 // box always shows the 32 bpp copy that PicForm_Resize makes, at any size.
                 PicForm_Resize(this, EventArgs.Empty);
-                m_bmp = value;
             }
         }
         /// <summary>
@@ -130,6 +130,7 @@ namespace NComputerVision.TestApp
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.DrawImage(bmp2, new Rectangle(0, 0, width, height), new Rectangle(0, 0, bmp2.Width, bmp2.Height), GraphicsUnit.Pixel);
             g.Dispose();
+            bmp2.Dispose();
             this.Text = Path.GetFileName(fileName);
             this.Image = bmp;
             // Index 0 points at the added bitmap only if the history was empty before this call.
@@ -166,15 +167,16 @@ namespace NComputerVision.TestApp
             // Bitmap with zero width or height cannot be created.
             if (picBox.Image != null && width != 0 && height != 0)
             {
-                Bitmap bmp1 = (Bitmap)picBox.Image;
-                // This rescales whatever picBox shows now, not m_bmp, so each resize resamples the
-                // previous copy.
+                // Each resize draws the unscaled m_bmp, not the copy that picBox shows now.
+                Bitmap bmp1 = m_bmp, old = (Bitmap)picBox.Image;
                 Bitmap bmp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                 Graphics g = Graphics.FromImage(bmp);
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 g.DrawImage(bmp1, new Rectangle(0, 0, width, height), new Rectangle(0, 0, bmp1.Width, bmp1.Height), GraphicsUnit.Pixel);
                 g.Dispose();
                 picBox.Image = bmp;
+                if (old != m_bmp)
+                    old.Dispose();
             }
         }
         /// <summary>
@@ -414,6 +416,7 @@ namespace NComputerVision.TestApp
                 ControlPaint.DrawReversibleFrame(CreateRectangle(m_ptOriginal, m_ptLast), Color.Gray, FrameStyle.Dashed);
             }
             ControlPaint.DrawReversibleFrame(CreateRectangle(m_ptOriginal, m_ptCurrent), Color.Gray, FrameStyle.Dashed);
+            g.Dispose();
         }
         /// <summary>
         /// 绘制椭圆形
@@ -428,6 +431,7 @@ namespace NComputerVision.TestApp
                 ControlPaint.DrawReversibleFrame(CreateRectangle(m_ptOriginal, m_ptLast), Color.Gray, FrameStyle.Dashed);
             }
             ControlPaint.DrawReversibleFrame(CreateRectangle(m_ptOriginal, m_ptCurrent), Color.Gray, FrameStyle.Dashed);
+            g.Dispose();
         }
         /// <summary>
         /// 绘制轮廓
@@ -443,6 +447,7 @@ namespace NComputerVision.TestApp
             {
                 ControlPaint.DrawReversibleLine(pt1, pt2, Color.Gray);
             }
+            g.Dispose();
         }
 
         protected override void Dispose(bool disposing)
